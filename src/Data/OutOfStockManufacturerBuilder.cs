@@ -1,0 +1,16 @@
+using FluentMigrator.Builders.Create.Table;
+using Nop.Data;
+using Nop.Data.Mapping.Builders;
+using MelveVo.Plugin.Misc.OutOfStockLast.Domain;
+
+
+namespace MelveVo.Plugin.Misc.OutOfStockLast.Data
+{
+    public class OutOfStockManufacturerBuilder : NopEntityBuilder<OutOfStockManufacturer>
+    {
+        public override void MapEntity(CreateTableExpressionBuilder table)
+        {
+            table.WithColumn("ManufacturerId").AsInt32().Indexed("IX_OutOfStockLast_ManufacturerId");
+        }
+    }
+}

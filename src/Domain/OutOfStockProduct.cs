@@ -1,0 +1,44 @@
+using Nop.Core;
+
+namespace MelveVo.Plugin.Misc.OutOfStockLast.Domain
+{
+    /// <summary>
+    /// 缺貨商品清單
+    /// </summary>
+    /// <remarks>
+    /// 思考
+    /// 因為設為缺貨時商品顯示屬性會被改變, 如果設定還原取消勾選缺貨時商品不會自動切回介面顯示項目, 資料表設定可參考以下資料表
+    /// Table [Product] value
+    /// IsRental = 0
+    /// StockQuantity > 0
+    /// DisableBuyButton = 0
+    /// AddToCartProductInfo（購物車）超連結不顯示
+    /// Availability（可用性）不顯示
+    /// DeliveryDateName（交付時間）不顯示
+    /// </remarks>
+    public class OutOfStockProduct : BaseEntity
+    {
+        /// <summary>
+        /// 商品編號
+        /// </summary>
+        public int ProductId { get; set; }
+
+        /// <summary>
+        /// 是否為精選商品
+        /// </summary>
+        /// <remarks>
+        /// Table [Product]
+        /// ShowOnHomepage 商品在首頁上顯示（否/是） -> ShowOnHomePage
+        /// </remarks>
+        public bool ShowOnHomePage { get; set; }
+
+        /// <summary>
+        /// 顯示順序
+        /// </summary>
+        /// <remarks>
+        /// Table [ProductTag]
+        /// DisplayOrder (顯示順序)
+        /// </remarks>
+        public int DisplayOrder { get; set; }
+    }
+}
