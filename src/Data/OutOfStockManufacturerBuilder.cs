@@ -1,5 +1,4 @@
 using FluentMigrator.Builders.Create.Table;
-using Nop.Data;
 using Nop.Data.Mapping.Builders;
 using MelveVo.Plugin.Misc.OutOfStockLast.Domain;
 

@@ -3,8 +3,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Nop.Core.Configuration;
 using Nop.Core.Infrastructure;
 using Nop.Core.Infrastructure.DependencyManagement;
-using Nop.Data;
-using Nop.Services.Plugins;
 
 namespace MelveVo.Plugin.Misc.OutOfStockLast.Infrastructure
 {

@@ -4,16 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.FileProviders;
-using Nop.Core;
-using Nop.Core.Http;
 using Nop.Core.Infrastructure;
-using Nop.Services.Common;
-using Nop.Services.Configuration;
-using Nop.Services.Directory;
-using Nop.Services.Events;
-using Nop.Services.Localization;
-using Nop.Services.Messages;
-using Nop.Services.Vendors;
 
 namespace MelveVo.Plugin.Misc.OutOfStockLast.Logger
 {

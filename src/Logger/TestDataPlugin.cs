@@ -1,8 +1,4 @@
-using Nop.Core.Domain.Messages;
-using Nop.Core.Domain.Security;
-using Nop.Services.Common;
 using Nop.Services.Configuration;
-using Nop.Services.Logging;
 using System;
 using System.Linq;
 using System.Text;

@@ -60,7 +60,7 @@ namespace MelveVo.Plugin.Misc.OutOfStockLast.Services
         {
             if (_isDebuggingEnabled)
             {
-                _fnsLogger.LogMessage(Message);
+                _fnsLogger.LogMessageAsync(Message).Wait();
             }
         }
         #endregion
