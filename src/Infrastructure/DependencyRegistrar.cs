@@ -1,4 +1,5 @@
 using MelveVo.Plugin.Misc.OutOfStockLast.Data;
+using MelveVo.Plugin.Misc.OutOfStockLast.Services;
 using Microsoft.Extensions.DependencyInjection;
 using Nop.Core.Configuration;
 using Nop.Core.Infrastructure;
@@ -23,6 +24,7 @@ namespace MelveVo.Plugin.Misc.OutOfStockLast.Infrastructure
         {
             // data layer
             services.AddTransient<OutOfStockLastDataProvider, OutOfStockLastDataProvider>();
+            services.AddScoped<IOutOfStockLastService, OutOfStockLastService>();
         }
 
         /// <summary>
