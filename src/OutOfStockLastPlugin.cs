@@ -47,5 +47,12 @@ namespace MelveVo.Plugin.Misc.OutOfStockLast
 
             await base.UninstallAsync();
         }
+
+        public override async Task UpdateAsync(string currentVersion, string targetVersion)
+        {
+            await EngineContext.Current.Resolve<Data.OutOfStockLastDataProvider>().UpdateAsync(int.Parse(currentVersion.Replace(".", "")));
+
+            await base.UpdateAsync(currentVersion, targetVersion);
+        }
     }
 }
