@@ -34,7 +34,7 @@ namespace MelveVo.Plugin.Misc.OutOfStockLast.Data
             for (var i = 0; i < commands.Length; i++)
             {
                 if (string.IsNullOrWhiteSpace(commands[i]) ||
-                    commands[i].StartsWith("GO", StringComparison.OrdinalIgnoreCase))
+                    commands[i].TrimStart().StartsWith("GO", StringComparison.OrdinalIgnoreCase))
                 {
                     continue;
                 }
