@@ -62,10 +62,13 @@ namespace MelveVo.Plugin.Misc.OutOfStockLast.Data
         public virtual int ExecuteSqlCommand(RawSqlString sql, bool doNotEnsureTransaction = false,
             int? timeout = null, params object[] parameters)
         {
-            using (var transaction = Database.BeginTransaction())
+            var previousTimeout = Database.GetCommandTimeout();
+            Database.SetCommandTimeout(timeout);
+            using (var transaction = doNotEnsureTransaction ? null : Database.BeginTransaction())
             {
                 var result = Database.ExecuteSqlCommand(sql, parameters);
-                transaction.Commit();
+                transaction?.Commit();
+                Database.SetCommandTimeout(previousTimeout);
                 return result;
             }
         }
