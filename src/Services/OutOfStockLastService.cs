@@ -80,8 +80,7 @@ namespace MelveVo.Plugin.Misc.OutOfStockLast.Services
             var query = from psm in _outOfStockProductRepository.Table
                         where psm.ProductId == productId
                         select psm;
-            var psmDo = query.FirstOrDefault();
-            return psmDo;
+            return query.FirstOrDefault();
         }
 
         /// <summary>
@@ -238,8 +237,7 @@ namespace MelveVo.Plugin.Misc.OutOfStockLast.Services
             var query = from osm in _outOfStockManufacturerRepository.Table
                         where osm.ProductId == productId && osm.ManufacturerId == manufacturerId
                         select osm;
-            var OsmDo = query.FirstOrDefault();
-            return OsmDo;
+            return query.FirstOrDefault();
         }
 
         /// <summary>
