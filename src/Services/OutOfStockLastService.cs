@@ -77,9 +77,9 @@ namespace MelveVo.Plugin.Misc.OutOfStockLast.Services
             if (productId == 0)
                 return null;
 
-            var query = from psm in _outOfStockProductRepository.Table
-                        where psm.ProductId == productId
-                        select psm;
+            var query = from osp in _outOfStockProductRepository.Table
+                        where osp.ProductId == productId
+                        select osp;
             return query.FirstOrDefault();
         }
 
