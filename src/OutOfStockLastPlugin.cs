@@ -24,12 +24,12 @@ namespace MelveVo.Plugin.Misc.OutOfStockLast
 
         public override string GetConfigurationPageUrl()
         {
-            return _webHelper.GetStoreLocation() + $"Admin/OutOfStock/Configure";
+            return _webHelper.GetStoreLocation() + "Admin/OutOfStock/Configure";
         }
 
         public override async Task InstallAsync()
         {
-            await Logger.InstallLocaleResources.InstallAsync();
+            await InstallLocaleResources.InstallAsync();
 
             await _settingService.SaveSettingAsync(new OutOfStockLastSettings {
                 Enabled = true,
@@ -41,7 +41,7 @@ namespace MelveVo.Plugin.Misc.OutOfStockLast
 
         public override async Task UninstallAsync()
         {
-            await Logger.InstallLocaleResources.UnInstallAsync(_pluginName);
+            await InstallLocaleResources.UnInstallAsync(_pluginName);
 
             await _settingService.DeleteSettingAsync<OutOfStockLastSettings>();
 

@@ -30,11 +30,11 @@ namespace MelveVo.Plugin.Misc.OutOfStockLast
             var testData = new TestDataPlugin();
             if (testData.IsExpired)
             {
-                message = await _localizationService.GetResourceAsync(MelveVo.Plugin.Misc.OutOfStockLast.Constants.TestDataPluginIsExpired);
+                message = await _localizationService.GetResourceAsync(Constants.TestDataPluginIsExpired);
             }
             else if (!testData.IsRegisted)
             {
-                message = await _localizationService.GetResourceAsync(MelveVo.Plugin.Misc.OutOfStockLast.Constants.TestDataPluginIsNotRegistered);
+                message = await _localizationService.GetResourceAsync(Constants.TestDataPluginIsNotRegistered);
             }
             if (string.IsNullOrEmpty(message)) return;
 

@@ -52,7 +52,7 @@ namespace MelveVo.Plugin.Misc.OutOfStockLast.Logger
 
                 //Логируем за писью новых данных
                 using (var fs = new FileStream(_logFilePath, FileMode.Append, FileAccess.Write, FileShare.Read))
-                using (var sw = new System.IO.StreamWriter(fs))
+                using (var sw = new StreamWriter(fs))
                 {
                     await sw.WriteLineAsync(message);
                 }
